@@ -3,6 +3,8 @@ using UnityEngine.UI;
 
 
 
+// Runs after the car's scripts, so that Start here holds the countdown that LevelFailed.Start released.
+[DefaultExecutionOrder(100)]
 public class GamePlay : MonoBehaviour
 {
 
@@ -67,6 +69,7 @@ public class GamePlay : MonoBehaviour
     void Awake()
     {
            Levels[LevelController.levelLoaded].gameObject.SetActive(true);
+        Cars[CarController.CarSelected].SetActive(true);
         Cars[CarController.CarSelected].transform.position = PlayerPosition[LevelController.levelLoaded];
         // PlayerRotation is read as Euler angles from x, y and z, and w is ignored.
         Cars[CarController.CarSelected].transform.rotation =  Quaternion.Euler(PlayerRotation[LevelController.levelLoaded].x, PlayerRotation[LevelController.levelLoaded].y, PlayerRotation[LevelController.levelLoaded].z) ;

@@ -77,8 +77,7 @@ public class LevelComplete : MonoBehaviour
             // Replaying an earlier level leaves UnlockLevel unchanged.
             if (LevelController.levelLoaded == PlayerPrefs.GetInt("UnlockLevel"))
             {
-                LevelController.levelLoaded++;
-                PlayerPrefs.SetInt("UnlockLevel", LevelController.levelLoaded);
+                PlayerPrefs.SetInt("UnlockLevel", LevelController.levelLoaded + 1);
             }
 
 

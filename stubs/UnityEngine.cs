@@ -37,10 +37,13 @@ namespace UnityEngine
             Begin();
         }
 
-        /// <summary>One frame: Awake and Start for what is new, Update, due coroutines, invokes and
-        /// destroys, LateUpdate, then the scene load asked for during the frame.</summary>
-        public static void Frame()
+        /// <summary>One frame of 0.02 s times timeScale: Awake and Start for what is new, Update, due
+        /// coroutines, invokes and destroys, LateUpdate, then the scene load asked for during the frame.
+        /// True when it loaded one.</summary>
+        public static bool Frame()
         {
+            Time.deltaTime = 0.02f * Time.timeScale;
+            Time.time += Time.deltaTime;
             Begin();
             foreach (var b in Scripts().Where(b => b.started).ToList())
                 Call(b, "Update");
@@ -52,10 +55,10 @@ namespace UnityEngine
             }
             foreach (var b in Scripts().Where(b => b.started).ToList())
                 Call(b, "LateUpdate");
-            Time.time += Time.deltaTime;
-            Time.deltaTime = 0.02f * Time.timeScale;
-            if (pending >= 0)
-                Load(pending);
+            if (pending < 0)
+                return false;
+            Load(pending);
+            return true;
         }
 
         static void Begin()
@@ -181,10 +184,11 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         public void SendMessage(string methodName, object value)
         {
-            foreach (var b in components.OfType<MonoBehaviour>().ToList())
+            foreach (var b in GetComponents<MonoBehaviour>())
                 Engine.Call(b, methodName, value);
         }
 
