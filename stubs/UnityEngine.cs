@@ -18,6 +18,7 @@ namespace UnityEngine
         public static List<(string name, Action build)> BuildList = new List<(string name, Action build)>();
         public static bool Quit;
         internal static int loaded = -1, pending = -1;
+        internal static double clock;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Timer> timers = new List<Timer>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -43,11 +44,11 @@ namespace UnityEngine
         public static bool Frame()
         {
             Time.deltaTime = 0.02f * Time.timeScale;
-            Time.time += Time.deltaTime;
+            clock += Time.deltaTime;
             Begin();
             foreach (var b in Scripts().Where(b => b.started).ToList())
                 Call(b, "Update");
-            foreach (var t in timers.Where(t => t.at <= Time.time + 1e-4f).ToList())
+            foreach (var t in timers.Where(t => t.at <= clock + 1e-4).ToList())
             {
                 timers.Remove(t);
                 if (t.owner == null || (t.owner && t.owner.gameObject.activeInHierarchy))
@@ -120,13 +121,13 @@ namespace UnityEngine
         internal static void Step(IEnumerator routine, MonoBehaviour owner)
         {
             if (routine.MoveNext())
-                timers.Add(new Timer { at = Time.time + (routine.Current is WaitForSeconds w ? w.seconds : 0), owner = owner, routine = routine });
+                timers.Add(new Timer { at = clock + (routine.Current is WaitForSeconds w ? w.seconds : 0), owner = owner, routine = routine });
         }
     }
 
     internal class Timer
     {
-        public float at;
+        public double at;
         public MonoBehaviour owner;
         public IEnumerator routine;
         public Action act;
@@ -150,7 +151,7 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0)
         {
             if (obj is GameObject go)
-                Engine.timers.Add(new Timer { at = Time.time + t, act = () => Engine.Kill(go) });
+                Engine.timers.Add(new Timer { at = Engine.clock + t, act = () => Engine.Kill(go) });
         }
 
         public static void DestroyObject(Object obj) => Destroy(obj);
@@ -252,7 +253,7 @@ namespace UnityEngine
         public void StartCoroutine(IEnumerator routine) => Engine.Step(routine, this);
 
         public void Invoke(string methodName, float time) =>
-            Engine.timers.Add(new Timer { at = Time.time + time, owner = this, act = () => Engine.Call(this, methodName) });
+            Engine.timers.Add(new Timer { at = Engine.clock + time, owner = this, act = () => Engine.Call(this, methodName) });
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -310,8 +311,8 @@ namespace UnityEngine
 
     public static class Time
     {
-        /// <summary>Scaled game time: each frame is 0.02 s times timeScale.</summary>
-        public static float time, deltaTime = 0.02f, timeScale = 1;
+        /// <summary>Each frame is 0.02 s times timeScale of game time.</summary>
+        public static float deltaTime = 0.02f, timeScale = 1;
     }
 
     public static class PlayerPrefs
