@@ -403,8 +403,7 @@ namespace UnityEngine
 
         internal static float Degrees(double radians)
         {
-            var d = (float)(radians * 180 / Math.PI) % 360;
-            return d < 0 ? d + 360 : d;
+            return ((float)(radians * 180 / Math.PI) % 360 + 360) % 360;
         }
     }
 
