@@ -89,7 +89,7 @@ public class CarController : MonoBehaviour
     }
     /// <summary>
     /// Buy does not check the score itself. Update shows the buy button only when the score is
-    /// above the price. For example, 4500 points on slot 1 leaves 500 and sets C2 to 1.
+    /// at least the price. For example, 4500 points on slot 1 leaves 500 and sets C2 to 1.
     /// </summary>
     public void Buy()
     {
@@ -135,9 +135,7 @@ public class CarController : MonoBehaviour
         if (i == 1)
         {
             pricetxt.text = "4000";
-            // The test is strictly greater, so exactly 4000 points keeps the car locked with no
-            // buy button.
-            if (PlayerPrefs.GetInt("C2") != 1 && PlayerPrefs.GetInt("Score") > 4000)
+            if (PlayerPrefs.GetInt("C2") != 1 && PlayerPrefs.GetInt("Score") >= 4000)
             {
                 Lock.gameObject.SetActive(true);
                 next.gameObject.SetActive(false);
@@ -166,7 +164,7 @@ public class CarController : MonoBehaviour
         if (i == 2)
         {
             pricetxt.text = "10000";
-            if (PlayerPrefs.GetInt("C3") != 1 && PlayerPrefs.GetInt("Score") > 10000)
+            if (PlayerPrefs.GetInt("C3") != 1 && PlayerPrefs.GetInt("Score") >= 10000)
             {
                 Lock.gameObject.SetActive(true);
                 next.gameObject.SetActive(false);

@@ -309,14 +309,14 @@ public class JobTests
 public class RuleTests
 {
     [Fact]
-    public void Garage_BuyNeedsMoreThanThePrice()
+    public void Garage_BuyNeedsThePrice()
     {
-        Game.Launch(("Score", 4000));
+        Game.Launch(("Score", 3999));
         Game.Do("wait 7", "click btnPlay", "click Right");
         Assert.False(Game.Active("buy"));
         Assert.Contains("no buy button on screen", Game.Do("click Buy"));
-        Assert.Equal(4000, PlayerPrefs.GetInt("Score"));
-        PlayerPrefs.SetInt("Score", 4001);
+        Assert.Equal(3999, PlayerPrefs.GetInt("Score"));
+        PlayerPrefs.SetInt("Score", 4000);
         Game.Do("wait 0.02");
         Assert.True(Game.Active("buy") && Game.Active("Lock"));
     }
