@@ -82,7 +82,11 @@ public class LevelComplete : MonoBehaviour
 
 
 
-            LevelController.levelLoaded++;
+            // Level 25 is the last one: finishing it leaves levelLoaded there, so Retry replays it.
+            if (LevelController.levelLoaded < 25)
+            {
+                LevelController.levelLoaded++;
+            }
 
             counter++;
         }

@@ -333,7 +333,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void Finish_UnlocksOnlyAtTheHighestLevel_AndOnce()
+    public void Finish_UnlocksOnlyAtTheHighestLevel_AndOnce_AndTheLastLevelReplays()
     {
         Game.Launch(("UnlockLevel", 5));
         Game.Do(Game.ToLevels);
@@ -341,6 +341,10 @@ public class RuleTests
         Assert.Equal(5, PlayerPrefs.GetInt("UnlockLevel"));
         Game.Do("click btnRetry");
         Assert.True(Game.Active("Level 3"));
+        Game.Launch(("UnlockLevel", 25));
+        Game.Do(Game.ToLevels);
+        Game.Do("click btnLevel 25", "touch Finish", "wait 2.1", "click btnRetry");
+        Assert.True(Game.Active("Level 25"));
     }
 
     [Fact]
