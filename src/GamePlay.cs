@@ -41,17 +41,17 @@ public class GamePlay : MonoBehaviour
         if (LevelController.levelLoaded > 2)
         {
             inst.gameObject.SetActive(false);
-            LevelFailed.timgeflag = true;
+            LevelFailed.timeflag = true;
         }
         else
         {
             inst.gameObject.SetActive(true);
-            LevelFailed.timgeflag = false;
+            LevelFailed.timeflag = false;
         }
     }
     public void LetsStart()
     {
-        LevelFailed.timgeflag = true;
+        LevelFailed.timeflag = true;
         inst.gameObject.SetActive(false);
     }
 
@@ -86,7 +86,7 @@ public class GamePlay : MonoBehaviour
          // paused.
          Player.GetComponent<Rigidbody>().isKinematic = true;
         PPanel.gameObject.SetActive(true);
-        LevelFailed.timgeflag = false;
+        LevelFailed.timeflag = false;
     }
 
 
@@ -95,7 +95,7 @@ public class GamePlay : MonoBehaviour
         ADManager.HideBannerNative();
         Player.GetComponent<Rigidbody>().isKinematic = false;
         PPanel.gameObject.SetActive(false);
-        LevelFailed.timgeflag = true;
+        LevelFailed.timeflag = true;
     }
     public void btnRetry()
     {

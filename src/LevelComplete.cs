@@ -51,7 +51,7 @@ public class LevelComplete : MonoBehaviour
 
             ActvePrtcle.gameObject.SetActive(true);
           
-            LevelFailed.timgeflag = false;
+            LevelFailed.timeflag = false;
 
             source.PlayOneShot(soundToPlay);
 

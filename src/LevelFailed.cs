@@ -16,7 +16,7 @@ public class LevelFailed : MonoBehaviour
 	/// This is static, so it outlives scene loads. Start sets it back to true for each level, and a
 	/// death-zone hit clears it to stop the countdown.
 	/// </summary>
-	static public bool timgeflag = true;
+	static public bool timeflag = true;
 	int counter;
 	// Use this for initialization
 	void Start ()
@@ -25,7 +25,7 @@ public class LevelFailed : MonoBehaviour
 		counter=0;
 		Player = GameObject.Find("Player").transform;
 		Player.GetComponent<Rigidbody>().isKinematic = false;
-		timgeflag = true;
+		timeflag = true;
 		// Levels 0 to 25 all get 100 seconds. Any other levelLoaded leaves time at 0, so the first
 		// Update fails the level.
 		if (LevelController.levelLoaded == 0)
@@ -84,7 +84,7 @@ public class LevelFailed : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (timgeflag == true) 
+		if (timeflag == true) 
 		{
 			time -= Time.deltaTime;
 			timer.text =time.ToString("f0");
@@ -101,7 +101,7 @@ public class LevelFailed : MonoBehaviour
 				counter++;
 			}
 			Player.GetComponent<Rigidbody>().isKinematic=true;
-			timgeflag = false;
+			timeflag = false;
 			FPanel.gameObject.SetActive (true);
 		}
 	}
@@ -111,7 +111,7 @@ public class LevelFailed : MonoBehaviour
 		if (obj.gameObject.name == ("DeathZone")) {
 			// Stopping the countdown here keeps time above zero, so the timeout branch never runs
 			// for this failure.
-			timgeflag = false;
+			timeflag = false;
 
 					StartCoroutine (waitforFail ());
 		}
