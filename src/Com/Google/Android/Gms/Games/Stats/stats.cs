@@ -8,7 +8,7 @@ namespace Com.Google.Android.Gms.Games.Stats
         /// The stats come back through the returned PendingResult, not directly.
         /// </summary>
         PendingResult<Stats_LoadPlayerStatsResultObject>
-            loadPlayerStats(GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+            loadPlayerStats(GoogleApiClient apiClient, bool forceReload);
     }
 
     public interface Stats_LoadPlayerStatsResult : Result
