@@ -42,7 +42,7 @@ static class Game
     public static bool Frozen => GameObject.Find("Player").GetComponent<Rigidbody>().isKinematic;
 }
 
-public class JobTests
+public class GameTests
 {
     [Fact]
     public void Start_WaitsSevenSecondsThenHome_AndReturningFromALevelShowsOneInterstitial()
